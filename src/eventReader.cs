@@ -20,7 +20,7 @@ public static class EventReader
     }
     public static void readEvent()
     {
-        new Thread(readData).Start();
+        new Thread(readData) { IsBackground = true }.Start();
     }
 
     /// <summary>

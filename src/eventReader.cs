@@ -48,6 +48,7 @@ public static class EventReader
             }
         }
         catch (Exception) { }
+        finally { client.Close(); }
     }
 
     public static void addMessage(string aMessage)

@@ -20,14 +20,14 @@ public class CommandWriterTest
             Task<string> received = Task.Run(() =>
             {
                 NetworkStream stream = service.AcceptTcpClient().GetStream();
-                Byte[] data = new Byte[3];
+                Byte[] data = new Byte[2];
                 stream.ReadExactly(data);
                 stream.Write(Encoding.ASCII.GetBytes("2.5\n"));
                 return Encoding.ASCII.GetString(data);
             });
             commandWriter.initCommandWriter();
-            Assert.Equal("2.5\n", commandWriter.sendMessage("1\n)"));
-            Assert.Equal("1\n)", await received);
+            Assert.Equal("2.5\n", commandWriter.sendMessage("1\n"));
+            Assert.Equal("1\n", await received);
         }
         finally
         {

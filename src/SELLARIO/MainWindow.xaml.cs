@@ -20,7 +20,7 @@ namespace SELLARIO
             
             commandWriter.initCommandWriter();
             // This blocks the UI thread until the service answers.
-            var version = commandWriter.sendMessage("1\n)");
+            var version = commandWriter.sendMessage("1\n");
             if( version != null )
                 versionField.Text = version;
 

@@ -23,11 +23,9 @@ public static class commandWriter
         Byte[] data = System.Text.Encoding.ASCII.GetBytes(message);
         commandStream.Write(data, 0, data.Length);
         data = new Byte[256];
-        String responseData = String.Empty;
         // A single Read returns whatever has arrived, up to 256 bytes, so a longer or split reply
         // comes back cut short.
         Int32 bytes = commandStream.Read(data, 0, data.Length);
-        responseData = System.Text.Encoding.ASCII.GetString(data, 0, bytes);
-        return responseData;
+        return System.Text.Encoding.ASCII.GetString(data, 0, bytes);
     }
 }

@@ -36,12 +36,11 @@ public static class EventReader
             while (client != null)
             {
                 Byte[] data = new Byte[1024];
-                String responseData = String.Empty;
                 Int32 bytes = eventStream.Read(data, 0, data.Length);
                 // A zero-byte read means the service closed the connection, so the loop ends.
                 if (bytes == 0)
                     break;
-                responseData = System.Text.Encoding.ASCII.GetString(data, 0, bytes);
+                String responseData = System.Text.Encoding.ASCII.GetString(data, 0, bytes);
                 // TextBox may only be touched on the UI thread, so each chunk is marshalled there;
                 // Invoke waits until it is appended.
                 mainUI.Dispatcher.Invoke(() => addMessage(responseData));
